@@ -1,6 +1,5 @@
-// Stand-in for the controller maker's native ScLibSDK library, which can't be had here. It simulates the
-// controllers so that the sclib wrapper runs: models SIM2 and SIM4 (2 and 4 current channels), and every
-// connection bit answers with one controller per model, unique address <connection>:<model>.
+// Stand-in for the controller maker's native ScLibSDK library, which can't be had here: a plain simulation
+// of models SIM2 and SIM4 (2 and 4 current channels) on every connection type, so that the wrapper runs.
 //
 // Light-head definition file, one key=value per line:
 //   vendor=<text>
@@ -25,7 +24,7 @@ typedef intptr_t Slot;
 struct Range { double mn, mx, v; };
 struct Info { uint32_t priority; int64_t timestamp; uint32_t messageType, messageCode; const char *messageString, *messageSource; };
 typedef void (*Callback)(void* api, void* controller, uint32_t type, Info* info);
-struct Circuit { std::string desc; std::vector<Slot> ch; double dc, pulse, v0, r; Range rp, rdc, rv, ron, roff; };
+struct Circuit { std::string desc; std::vector<Slot> ch; double v0, r; Range rp, rdc, rv, ron, roff; };
 struct Sig { std::vector<Slot> id, pages; std::string idText; bool full; };
 struct Head { std::string vendor, model, serial; bool hasTemp = false; double temp = 0; std::vector<Circuit> circ; int sigIndex; Sig* sig; };
 struct Input { uint32_t mode, active; Range delay, on, off; };
@@ -54,6 +53,7 @@ static Circuit* X(void* h) { return (Circuit*)h; }
 static Sig* S(void* h) { return (Sig*)h; }
 static double limit(const Range& r, double v) { return std::min(r.mx, std::max(r.mn, v)); }
 static const char* at(const std::vector<std::string>& v, size_t i) { return i < v.size() ? v[i].c_str() : nullptr; }
+static std::string hex(uint64_t byte) { char text[3]; snprintf(text, 3, "%02X", (unsigned)(byte & 255)); return text; }
 static int channels(const std::string& model) { return model == "SIM2" ? 2 : model == "SIM4" ? 4 : 0; }
 static double volt(const Circuit& x, double current) { return x.v0 + x.r * current; }
 static double load(Ctrl* c, int i) { return c->connected && c->mode != RUN_OFF ? c->ch[i].cur.v : 0; }
@@ -93,14 +93,14 @@ static void init(Ctrl* c) {
 }
 static Ctrl* add(const std::string& uid, const std::string& model, uint32_t conn) {
   Ctrl& c = api->ctrls.emplace_back(); c.uid = uid; c.model = model; c.conn = conn; c.dummy = !conn; c.nch = channels(model);
-  unsigned hash = 0; for (char ch : uid) hash = hash * 31 + ch;
-  c.serial = "SN" + std::to_string(hash % 1000000); c.desc = model + ".def";
+  c.serial = "SN-" + uid; c.desc = model + ".def";
   if (conn == 1) c.params = {"/dev/ttyS0", "115200"}; else if (conn == 2) c.params = {c.serial}; else if (conn) c.params = {"127.0.0.1", "5000"};
   init(&c); c.events.assign(c.nch, 0); return &c;
 }
 static Ctrl* byUnique(const std::string& uid) { for (auto& c : api->ctrls) if (c.uid == uid) return &c; return nullptr; }
-static void list(bool (*keep)(Ctrl&, uint32_t, const char*), uint32_t type, const char* address, Slot** array, uint32_t* count) {
-  api->list.clear(); for (auto& c : api->ctrls) if (keep(c, type, address)) api->list.push_back((Slot)&c);
+static void list(bool all, uint32_t type, const char* address, Slot** array, uint32_t* count) {
+  api->list.clear();
+  for (auto& c : api->ctrls) if (all || ((c.conn & type) && (!address || c.uid.find(address) != std::string::npos))) api->list.push_back((Slot)&c);
   *array = api->list.data(); *count = api->list.size();
 }
 template <class F> void ranges(Ctrl* c, F f) {
@@ -131,11 +131,9 @@ int sclib_IScLibAPI_FindControllers(void*, uint32_t type, const char* models) {
   return found;
 }
 void* sclib_IScLibAPI_CreateDummyController(void*, const char* id, const char* model) { return channels(model) ? add(id, model, 0) : nullptr; }
-void sclib_IScLibAPI_GetAllControllers(void*, Slot** array, uint32_t* count) { list([](Ctrl&, uint32_t, const char*) { return true; }, 0, nullptr, array, count); }
+void sclib_IScLibAPI_GetAllControllers(void*, Slot** array, uint32_t* count) { list(true, 0, nullptr, array, count); }
 void* sclib_IScLibAPI_GetControllerByUnique(void*, const char* uid) { return byUnique(uid); }
-void sclib_IScLibAPI_GetControllers(void*, int type, const char* address, Slot** array, uint32_t* count) {
-  list([](Ctrl& c, uint32_t t, const char* a) { return (c.conn & t) && (!a || c.uid.find(a) != std::string::npos); }, type, address, array, count);
-}
+void sclib_IScLibAPI_GetControllers(void*, int type, const char* address, Slot** array, uint32_t* count) { list(false, type, address, array, count); }
 void sclib_IScLibAPI_SetOperationTimeout(void*, double timeout) { api->timeout = timeout; }
 double sclib_IScLibAPI_GetOperationTimeout(void*) { return api->timeout; }
 int sclib_IScLibAPI_RegisterCallback(void*, Callback cb) { api->cb = cb; return 1; }
@@ -145,13 +143,12 @@ const char* sclib_IScLibAPI_IPAddressToString(void*, uint32_t ip) {
 }
 uint32_t sclib_IScLibAPI_StringToIPAddress(void*, const char* text) {
   unsigned b[4]; char rest;
-  if (!text || sscanf(text, "%3u.%3u.%3u.%3u%c", &b[0], &b[1], &b[2], &b[3], &rest) != 4 || std::max({b[0], b[1], b[2], b[3]}) > 255) return 0;
+  if (sscanf(text, "%3u.%3u.%3u.%3u%c", &b[0], &b[1], &b[2], &b[3], &rest) != 4 || std::max({b[0], b[1], b[2], b[3]}) > 255) return 0;
   return b[0] << 24 | b[1] << 16 | b[2] << 8 | b[3];
 }
 const char* sclib_IScLibAPI_MACAddressToString(void*, uint64_t mac) {
-  char text[18]; snprintf(text, sizeof text, "%02X:%02X:%02X:%02X:%02X:%02X", (unsigned)(mac >> 40 & 255), (unsigned)(mac >> 32 & 255),
-                          (unsigned)(mac >> 24 & 255), (unsigned)(mac >> 16 & 255), (unsigned)(mac >> 8 & 255), (unsigned)(mac & 255));
-  return (api->text = text).c_str();
+  api->text = ""; for (int i = 40; i >= 0; i -= 8) api->text += hex(mac >> i) + (i ? ":" : "");
+  return api->text.c_str();
 }
 const char* sclib_IScLibAPI_GetAPIVersion(void*) { return "ScLibSDK stand-in 1.0"; }
 
@@ -205,8 +202,8 @@ int sclib_IScController_LoadLightheadDefFromFile(void* h, const char* file) {
     else if (key == "circuit") {
       auto f = split(value, ';'); f.resize(6);
       Circuit x{f[0]}; std::istringstream chs(f[1]); for (Slot n; chs >> n;) x.ch.push_back(n);
-      x.dc = atof(f[2].c_str()); x.pulse = atof(f[3].c_str()); x.v0 = atof(f[4].c_str()); x.r = atof(f[5].c_str());
-      x.rp = {0, x.pulse, 0}; x.rdc = {0, x.dc, 0}; x.rv = {x.v0, volt(x, x.pulse), x.v0}; x.ron = onTime; x.roff = offTime;
+      x.rdc = {0, atof(f[2].c_str()), 0}; x.rp = {0, atof(f[3].c_str()), 0}; x.v0 = atof(f[4].c_str()); x.r = atof(f[5].c_str());
+      x.rv = {x.v0, volt(x, x.rp.mx), x.v0}; x.ron = onTime; x.roff = offTime;
       hd.circ.push_back(x);
     }
   });
@@ -214,7 +211,7 @@ int sclib_IScController_LoadLightheadDefFromFile(void* h, const char* file) {
   Sig& s = c->sigs.emplace_back(); s.id.assign(8, 0); s.id[0] = 32;
   for (size_t i = 0; i < 6 && i < hd.serial.size(); i++) s.id[i + 1] = (unsigned char)hd.serial[i];
   for (int i = 0; i < 7; i++) s.id[7] ^= s.id[i];
-  for (Slot b : s.id) { char hex[3]; snprintf(hex, 3, "%02X", (unsigned)b); s.idText += hex; }
+  for (Slot b : s.id) s.idText += hex(b);
   s.pages.assign(128, 0); for (size_t i = 0; i < 128 && i < text.size(); i++) s.pages[i] = (unsigned char)text[i];
   s.full = text.size() >= 128; hd.sig = &s; hd.sigIndex = c->sigs.size() - 1;
   c->heads.push_back(hd); return 1;
@@ -321,12 +318,12 @@ void* sclib_IScLightheadCircuit_GetDCCurrentRange(void* h) { return &X(h)->rdc; 
 void* sclib_IScLightheadCircuit_GetVoltageRange(void* h) { return &X(h)->rv; }
 void* sclib_IScLightheadCircuit_GetOnTimeRange(void* h) { return &X(h)->ron; }
 void* sclib_IScLightheadCircuit_GetOffTimeRange(void* h) { return &X(h)->roff; }
-double sclib_IScLightheadCircuit_CalcMaxPulseCurrent(void* h, double on, double off) { return std::min(X(h)->pulse, X(h)->dc * (on + off) / on); }
+double sclib_IScLightheadCircuit_CalcMaxPulseCurrent(void* h, double on, double off) { return std::min(X(h)->rp.mx, X(h)->rdc.mx * (on + off) / on); }
 double sclib_IScLightheadCircuit_CalcMaxOnTime(void* h, double current, double off) {
-  Circuit* x = X(h); return current <= x->dc ? x->ron.mx : limit(x->ron, x->dc * off / (current - x->dc));
+  double dc = X(h)->rdc.mx; return current <= dc ? X(h)->ron.mx : limit(X(h)->ron, dc * off / (current - dc));
 }
 double sclib_IScLightheadCircuit_CalcMinOffTime(void* h, double current, double on) {
-  Circuit* x = X(h); return current <= x->dc ? x->roff.mn : limit(x->roff, on * (current - x->dc) / x->dc);
+  double dc = X(h)->rdc.mx; return current <= dc ? X(h)->roff.mn : limit(X(h)->roff, on * (current - dc) / dc);
 }
 double sclib_IScLightheadCircuit_CalcVoltage(void* h, double current) { return volt(*X(h), current); }
 double sclib_IScLightheadCircuit_CalcCurrent(void* h, double voltage) { return (voltage - X(h)->v0) / X(h)->r; }

@@ -23,7 +23,7 @@ public class ApiTest : IDisposable {
 
   protected IScController Connected(string model) {
     api.FindControllers(ConnectionType.CONNECTION_TCP, model);
-    IScController controller = api.GetControllerByUnique("TCP:" + model);
+    var controller = api.GetControllerByUnique("TCP:" + model);
     Assert.True(controller.Connect());
     return controller;
   }

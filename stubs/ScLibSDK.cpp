@@ -30,9 +30,9 @@ struct Head { std::string vendor, model, serial; bool hasTemp = false; double te
 struct Input { uint32_t mode, active; Range delay, on, off; };
 struct Chan { Range cur; int trg; };
 struct Supply { Range v; uint32_t autosense; };
-struct Ctrl {
+struct Ctrl {  // a dummy has connection type 0
   std::string uid, model, serial, desc, name, fault; std::vector<std::string> params, status;
-  uint32_t conn, mode, edge, tr = 0; bool dummy, connected = false; int nch, code = 0;
+  uint32_t conn, mode, edge, tr = 0; bool connected = false; int nch, code = 0;
   std::vector<Input> in; std::vector<Chan> ch; std::vector<Supply> sup; std::vector<uint32_t> events;
   std::deque<Head> heads; std::deque<Sig> sigs;
   unsigned char *tx = 0, *rx = 0, *end = 0; int txLen = 0, rxLen = 0, endLen = 0;
@@ -92,7 +92,7 @@ static void init(Ctrl* c) {
   c->sup.assign(c->nch / 2, Supply{{5, 48, 24}, 0});
 }
 static Ctrl* add(const std::string& uid, const std::string& model, uint32_t conn) {
-  Ctrl& c = api->ctrls.emplace_back(); c.uid = uid; c.model = model; c.conn = conn; c.dummy = !conn; c.nch = channels(model);
+  Ctrl& c = api->ctrls.emplace_back(); c.uid = uid; c.model = model; c.conn = conn; c.nch = channels(model);
   c.serial = "SN-" + uid; c.desc = model + ".def";
   if (conn == 1) c.params = {"/dev/ttyS0", "115200"}; else if (conn == 2) c.params = {c.serial}; else if (conn) c.params = {"127.0.0.1", "5000"};
   init(&c); c.events.assign(c.nch, 0); return &c;
@@ -152,10 +152,10 @@ const char* sclib_IScLibAPI_MACAddressToString(void*, uint64_t mac) {
 }
 const char* sclib_IScLibAPI_GetAPIVersion(void*) { return "ScLibSDK stand-in 1.0"; }
 
-int sclib_IScController_IsDummy(void* h) { return C(h)->dummy; }
-int sclib_IScController_IsConnectable(void* h) { return !C(h)->dummy; }
+int sclib_IScController_IsDummy(void* h) { return !C(h)->conn; }
+int sclib_IScController_IsConnectable(void* h) { return C(h)->conn != 0; }
 int sclib_IScController_Connect(void* h) {
-  Ctrl* c = C(h); if (c->dummy) return fail(c, 1, "a dummy controller can't connect");
+  Ctrl* c = C(h); if (!c->conn) return fail(c, 1, "a dummy controller can't connect");
   c->connected = true; c->code = 0; c->fault = ""; send(c, CONNECT); return 1;
 }
 void sclib_IScController_Disconnect(void* h) { C(h)->connected = false; send(C(h), DISCONNECT); }
@@ -192,7 +192,7 @@ void sclib_IScController_SetRunningMode(void* h, uint32_t mode) { if (mode & RUN
 uint32_t sclib_IScController_GetAvailableRunningModes(void*) { return RUN_AVAILABLE; }
 void* sclib_IScController_GetTiming(void* h) { return h; }
 void* sclib_IScController_GetPhysOutput(void* h) { return h; }
-int sclib_IScController_IsLightheadAutoDetectable(void* h) { return !C(h)->dummy; }
+int sclib_IScController_IsLightheadAutoDetectable(void* h) { return C(h)->conn != 0; }
 int sclib_IScController_LoadLightheadDefFromFile(void* h, const char* file) {
   Ctrl* c = C(h); Head hd; std::string text;
   if (!slurp(file, text)) return fail(c, 2, std::string("can't read ") + file);
@@ -226,7 +226,7 @@ void sclib_IScController_CheckParams(void* h) {
     double v = limit(r, r.v); if (v != r.v) { r.v = v; send(c, LOG, WARNING, 10, key + " out of range, set to " + std::to_string(v)); }
   });
 }
-uint32_t sclib_IScController_GetAvailableTransactionTypes(void* h) { return C(h)->dummy ? 0 : 0xFF; }
+uint32_t sclib_IScController_GetAvailableTransactionTypes(void* h) { return C(h)->conn ? 0xFF : 0; }
 int sclib_IScController_BeginTransaction(void* h, uint32_t tr) {
   Ctrl* c = C(h);
   if (!c->connected) return fail(c, 4, "not connected");
@@ -273,7 +273,7 @@ void sclib_IScTiming_SetTriggerEdge(void* h, uint32_t edge) { C(h)->edge = edge;
 int sclib_IScTiming_GetTriggerInputCount(void* h) { return C(h)->in.size(); }
 uint32_t sclib_IScTiming_GetTriggerMode(void* h, int i) { return C(h)->in[i].mode; }
 void sclib_IScTiming_SetTriggerMode(void* h, int i, uint32_t mode) { C(h)->in[i].mode = mode; }
-int sclib_IScTiming_IsTriggerActiveAvailable(void* h) { return !C(h)->dummy; }
+int sclib_IScTiming_IsTriggerActiveAvailable(void* h) { return C(h)->conn != 0; }
 uint32_t sclib_IScTiming_GetTriggerActive(void* h, int i) { return C(h)->in[i].active; }
 void sclib_IScTiming_SetTriggerActive(void* h, int i, uint32_t active) { C(h)->in[i].active = active; }
 void* sclib_IScTiming_GetTriggerDelayTime(void* h, int i) { return &C(h)->in[i].delay; }

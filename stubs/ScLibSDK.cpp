@@ -40,6 +40,7 @@ struct Ctrl {  // a dummy has connection type 0
 struct Api { std::deque<Ctrl> ctrls; double timeout = 0; Callback cb = 0; std::string text; std::vector<Slot> list; };
 static Api* api;
 static const Range onTime{1, 1e5, 100}, offTime{1, 1e6, 1000};
+static const char* supported = "SIM2,SIM4";
 static const char* connections[] = {"RS232", "USB", "TCP", "UDP", "HTTP"};
 enum { CONNECT = 1, DISCONNECT, LOG };
 enum { WARNING = 1, ERROR };
@@ -121,9 +122,9 @@ void sclib_InitScLibAPI() { if (!api) api = new Api; }
 void sclib_ExitScLibAPI() { delete api; api = nullptr; }
 void* sclib_GetScLibAPI() { return api; }
 
-const char* sclib_IScLibAPI_GetSupportedControllers(void*) { return "SIM2,SIM4"; }
+const char* sclib_IScLibAPI_GetSupportedControllers(void*) { return supported; }
 int sclib_IScLibAPI_FindControllers(void*, uint32_t type, const char* models) {
-  auto names = split(models && *models ? models : "SIM2,SIM4", ',');
+  auto names = split(models && *models ? models : supported, ',');
   for (auto& m : names) if (!channels(m)) return 0;
   int found = 0;
   for (int b = 0; b < 5; b++)

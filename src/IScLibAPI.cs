@@ -67,7 +67,9 @@ namespace sclib
 		public virtual bool RegisterCallback(ICallbackEvent callbackHandler) {
 			if (m_callbackHandler == null) {
 				m_callbackHandler = callbackHandler;
-				return ScLibSDKPINVOKE.sclib_IScLibAPI_RegisterCallback(m_h, m_callbackFunction);
+				if (ScLibSDKPINVOKE.sclib_IScLibAPI_RegisterCallback(m_h, m_callbackFunction)) return true;
+				m_callbackHandler = null;
+				return false;
 			} else return false;
 		}
 		/// <summary>
@@ -86,13 +88,14 @@ namespace sclib
 		/// callback types other than the three below are ignored.
 		/// </summary>
 		public void CallbackFunction(IntPtr hApi, IntPtr hDevice, uint type, ref CallbackInfo info) {
-			if (m_callbackHandler != null) {
+			ICallbackEvent handler = m_callbackHandler;
+			if (handler != null) {
 				switch ((CALLBACK_TYPES)type) {
 				case CALLBACK_TYPES.CONNECT :
-					m_callbackHandler.OnConnect(new IScController(hDevice));
+					handler.OnConnect(new IScController(hDevice));
 					break;
 				case CALLBACK_TYPES.DISCONNECT :
-					m_callbackHandler.OnDisconnect(new IScController(hDevice));
+					handler.OnDisconnect(new IScController(hDevice));
 					break;
 				case CALLBACK_TYPES.LOG :
 					// Both strings are copied out of native memory here, before the handler runs,
@@ -104,7 +107,7 @@ namespace sclib
 					msg.messageCode = info.messageCode;
 					msg.messageString = Marshal.PtrToStringAnsi(info.messageString);
 					msg.messageSource = Marshal.PtrToStringAnsi(info.messageSource);
-					m_callbackHandler.OnLog(new IScController(hDevice), msg);
+					handler.OnLog(new IScController(hDevice), msg);
 					break;
 				}
 			}

@@ -53,8 +53,7 @@ public class IScController : CHandleClassBase {
     for( int i = 0; i < param_len; i++ ) {
       param_str[i] = param[i];
     }
-    bool ret = ScLibSDKPINVOKE.sclib_IScController_ChangeConnectionParams(m_h, param_str, param_len);
-    return ret;
+    return ScLibSDKPINVOKE.sclib_IScController_ChangeConnectionParams(m_h, param_str, param_len);
   }
 
   public virtual string GetUniqueAddress() {

@@ -23,7 +23,7 @@ namespace sclib
 			// init native callback function
 			m_callbackFunction = new ICallbackEvent_Function(CallbackFunction);
 		}
-		public virtual string GetSupportedControllers() {string str = Marshal.PtrToStringAnsi(ScLibSDKPINVOKE.sclib_IScLibAPI_GetSupportedControllers(m_h));return str;}
+		public virtual string GetSupportedControllers() {return Marshal.PtrToStringAnsi(ScLibSDKPINVOKE.sclib_IScLibAPI_GetSupportedControllers(m_h));}
 		public virtual bool FindControllers(ConnectionType connectionType, string controllerModels) {return ScLibSDKPINVOKE.sclib_IScLibAPI_FindControllers(m_h, (uint)connectionType, controllerModels);}
 		public virtual IScController CreateDummyController(string id, string type) {return new IScController(ScLibSDKPINVOKE.sclib_IScLibAPI_CreateDummyController(m_h, id, type));}
 		/// <summary>
@@ -112,10 +112,10 @@ namespace sclib
 				}
 			}
 		}
-		public virtual string IPAddressToString(uint ipAddr) {string str = Marshal.PtrToStringAnsi(ScLibSDKPINVOKE.sclib_IScLibAPI_IPAddressToString(m_h, ipAddr));return str;}
+		public virtual string IPAddressToString(uint ipAddr) {return Marshal.PtrToStringAnsi(ScLibSDKPINVOKE.sclib_IScLibAPI_IPAddressToString(m_h, ipAddr));}
 		public virtual uint StringToIPAddress(string ipAddrStr) {return ScLibSDKPINVOKE.sclib_IScLibAPI_StringToIPAddress(m_h, ipAddrStr);}
-		public virtual string MACAddressToString(ulong macAddr) {string str = Marshal.PtrToStringAnsi(ScLibSDKPINVOKE.sclib_IScLibAPI_MACAddressToString(m_h, macAddr));return str;}
-		public virtual string GetAPIVersion() {string str = Marshal.PtrToStringAnsi(ScLibSDKPINVOKE.sclib_IScLibAPI_GetAPIVersion(m_h));return str;}
+		public virtual string MACAddressToString(ulong macAddr) {return Marshal.PtrToStringAnsi(ScLibSDKPINVOKE.sclib_IScLibAPI_MACAddressToString(m_h, macAddr));}
+		public virtual string GetAPIVersion() {return Marshal.PtrToStringAnsi(ScLibSDKPINVOKE.sclib_IScLibAPI_GetAPIVersion(m_h));}
 
 		private ICallbackEvent m_callbackHandler;
 		private ICallbackEvent_Function m_callbackFunction;

@@ -9,11 +9,11 @@ namespace sclib
 	public class IScLighthead : CHandleClassBase {
 		public IScLighthead(IntPtr h) : base(h) {
 		}
-		public virtual string GetVendor() {string str = Marshal.PtrToStringAnsi(ScLibSDKPINVOKE.sclib_IScLighthead_GetVendor(m_h));return str;}
-		public virtual string GetModel() {string str = Marshal.PtrToStringAnsi(ScLibSDKPINVOKE.sclib_IScLighthead_GetModel(m_h));return str;}
-		public virtual string GetSerialNumber() {string str = Marshal.PtrToStringAnsi(ScLibSDKPINVOKE.sclib_IScLighthead_GetSerialNumber(m_h));return str;}
+		public virtual string GetVendor() {return Marshal.PtrToStringAnsi(ScLibSDKPINVOKE.sclib_IScLighthead_GetVendor(m_h));}
+		public virtual string GetModel() {return Marshal.PtrToStringAnsi(ScLibSDKPINVOKE.sclib_IScLighthead_GetModel(m_h));}
+		public virtual string GetSerialNumber() {return Marshal.PtrToStringAnsi(ScLibSDKPINVOKE.sclib_IScLighthead_GetSerialNumber(m_h));}
 		public virtual int GetSignatureIndex() {return ScLibSDKPINVOKE.sclib_IScLighthead_GetSignatureIndex(m_h);}
-		public virtual string GetSignatureIdString() {string str = Marshal.PtrToStringAnsi(ScLibSDKPINVOKE.sclib_IScLighthead_GetSignatureIdString(m_h));return str;}
+		public virtual string GetSignatureIdString() {return Marshal.PtrToStringAnsi(ScLibSDKPINVOKE.sclib_IScLighthead_GetSignatureIdString(m_h));}
 		/// <summary>
 		/// Check this before GetTemperature; the value from GetTemperature is not checked here.
 		/// </summary>

@@ -9,7 +9,7 @@ namespace sclib
 	public class IScLightheadCircuit : CHandleClassBase {
 		public IScLightheadCircuit(IntPtr h) : base(h) {
 		}
-		public virtual string GetDescription() {string str = Marshal.PtrToStringAnsi(ScLibSDKPINVOKE.sclib_IScLightheadCircuit_GetDescription(m_h));return str;}
+		public virtual string GetDescription() {return Marshal.PtrToStringAnsi(ScLibSDKPINVOKE.sclib_IScLightheadCircuit_GetDescription(m_h));}
 		/// <summary>
 		/// Channel numbers arrive as a pointer-sized array, so each entry is read as an IntPtr and
 		/// narrowed to int.
